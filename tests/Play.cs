@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts the game as play/ does and drives it with play's commands. The
+/// stand-in's lines (triggers, sounds, scene loads) are kept in shown.</summary>
+public abstract class Play
+{
+    protected readonly StringWriter shown = new StringWriter();
+
+    protected Play()
+    {
+        Console.SetOut(shown);
+        Console.SetError(TextWriter.Null);
+        Game.Open();
+        Do("hold none", "mouse 0 0");
+    }
+
+    protected static void Do(params string[] commands)
+    {
+        foreach (string command in commands) Game.Do(command);
+    }
+
+    /// <summary>The main scene after its first frame, with the opening being typed.</summary>
+    protected static Database MainScene()
+    {
+        Engine.Load("main");
+        Engine.Frame(Game.FrameTime);
+        return Find<Database>("GameManager");
+    }
+
+    /// <summary>Clicks through the conversation shown: each line filled, then the next.</summary>
+    protected static void Finish(Database db)
+    {
+        for (int i = 0; i < 100 && db.textIsShown; i++) Do("press next");
+    }
+
+    /// <summary>The main scene once the opening and conversation 1 are over.</summary>
+    protected static Database AfterOpening()
+    {
+        Database db = MainScene();
+        Finish(db);
+        Do("wait 5.1");
+        Finish(db);
+        return db;
+    }
+
+    protected static T Find<T>(string name) where T : class
+    {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+}
