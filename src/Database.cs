@@ -326,6 +326,7 @@ public class Database : MonoBehaviour
                     // it past a street edge.
                     linkedCamera.transform.SetParent(characterTransform);
                     place = 1;
+                    activeCamera = linkedCamera;
 
                     streetDinerSwitch.enabled = true;
                     break;
@@ -340,6 +341,7 @@ public class Database : MonoBehaviour
                     linkedCamera.transform.SetParent(null);
                     characterTransform.position = dinerPosition;
                     place = 0;
+                    activeCamera = dinerCamera;
 
                     streetDinerSwitch.enabled = true;
                     break;
@@ -458,6 +460,7 @@ public class Database : MonoBehaviour
         textIsShown = true;
         textNumber = trTextNumber;
         textBlock = 0;
+        textWall = false;
         mTextBoxAnimator.SetTrigger("TextIn");
         mCoroutine = StartCoroutine(AnimateText(texts[textNumber][textBlock]));
     }
@@ -471,6 +474,7 @@ public class Database : MonoBehaviour
         textIsShown = true;
         textNumber = trTextNumber;
         textBlock = 0;
+        textWall = false;
         mTextBoxAnimator.SetTrigger("TextIn");
         mCoroutine = StartCoroutine(AnimateText(texts[textNumber][textBlock], mode));
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -10,6 +11,8 @@ using Xunit;
 public abstract class Play
 {
     protected readonly StringWriter shown = new StringWriter();
+    /// <summary>The first line of each conversation that Walk clicked through.</summary>
+    protected readonly List<string> said = new List<string>();
 
     protected Play()
     {
@@ -46,6 +49,27 @@ public abstract class Play
         Do("wait 5.1");
         Finish(db);
         return db;
+    }
+
+    /// <summary>Holds the key until done, clicking through each conversation met on the way.</summary>
+    protected void Walk(Database db, string direction, Func<bool> done)
+    {
+        for (int i = 0; i < 3600 && !done(); i++)
+        {
+            if (db.textIsShown)
+            {
+                Do("press next");
+                said.Add(db.test.text);
+                Finish(db);
+            }
+            Do("hold " + direction, "wait 0.0167");
+        }
+        Do("hold none");
+    }
+
+    protected static float X(string name)
+    {
+        return GameObject.Find(name).transform.position.x;
     }
 
     protected static T Find<T>(string name) where T : class
