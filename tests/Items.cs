@@ -67,6 +67,6 @@ public class Items : Play
         notebook.AddToTaccuino("f");
         Do("wait 0.1");
         Assert.Equal(new[] { "a", "b", "c", "d", "e" }, System.Array.ConvertAll(notebook.taccuinoUI, line => line.text));
-        Assert.Equal(5, shown.ToString().Split("[taccuino] sound plays").Length - 1);
+        Assert.Equal(5, Times("[taccuino] sound plays"));
     }
 }

@@ -19,7 +19,8 @@ public abstract class Play
         Console.SetOut(shown);
         Console.SetError(TextWriter.Null);
         Game.Open();
-        Do("hold none", "mouse 0 0");
+        Input.axes.Clear();
+        Do("mouse 0 0");
     }
 
     protected static void Do(params string[] commands)
@@ -56,15 +57,39 @@ public abstract class Play
     {
         for (int i = 0; i < 3600 && !done(); i++)
         {
-            if (db.textIsShown)
-            {
-                Do("press next");
-                said.Add(db.test.text);
-                Finish(db);
-            }
+            if (db.textIsShown) Say(db);
             Do("hold " + direction, "wait 0.0167");
         }
         Do("hold none");
+    }
+
+    /// <summary>Clicks through the conversation shown until it closes, keeping its first line in said.</summary>
+    protected void Say(Database db)
+    {
+        int closed = Times("[textBox] TextOut");
+        Do("press next");
+        said.Add(db.test.text);
+        while (db.textIsShown && Times("[textBox] TextOut") == closed) Do("press next");
+    }
+
+    /// <summary>After the opening, with the totem taken and Jessica's greeting heard, Jessica is
+    /// possessed and conversations 5 and 7 are over.</summary>
+    protected Database Possessed()
+    {
+        Database db = AfterOpening();
+        Do("click totem");
+        Finish(db);
+        Walk(db, "right", () => said.Count > 0);
+        Do("take 1", "click jessica");
+        Say(db);
+        Say(db);
+        return db;
+    }
+
+    /// <summary>How many times the stand-in printed line.</summary>
+    protected int Times(string line)
+    {
+        return shown.ToString().Split(line + "\n").Length - 1;
     }
 
     protected static float X(string name)
