@@ -12,9 +12,7 @@ public class Items : Play
         Assert.Equal("", db.inventory[0]);
         Assert.NotNull(GameObject.Find("totem"));
 
-        Finish(db);
-        Do("wait 5.1");
-        Finish(db);
+        Opening(db);
         Do("click totem");
         Assert.Equal("voodoo", db.inventory[0]);
         Assert.Equal("garage-totem", db.inv[0].sprite.name);

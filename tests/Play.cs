@@ -11,7 +11,7 @@ using Xunit;
 public abstract class Play
 {
     protected readonly StringWriter shown = new StringWriter();
-    /// <summary>The first line of each conversation that Walk clicked through.</summary>
+    /// <summary>The first line of each conversation that Say clicked through.</summary>
     protected readonly List<string> said = new List<string>();
 
     protected Play()
@@ -46,10 +46,16 @@ public abstract class Play
     protected static Database AfterOpening()
     {
         Database db = MainScene();
+        Opening(db);
+        return db;
+    }
+
+    /// <summary>Clicks through the opening, waits for the fade and zoom, and clicks through text 1.</summary>
+    protected static void Opening(Database db)
+    {
         Finish(db);
         Do("wait 5.1");
         Finish(db);
-        return db;
     }
 
     /// <summary>Holds the key until done, clicking through each conversation met on the way.</summary>

@@ -77,9 +77,7 @@ public class Walking : Play
         Assert.Equal(-30, ayin.position.x);
         Assert.Equal(-28, X("garageColumns"));
 
-        Finish(db);
-        Do("wait 5.1");
-        Finish(db);
+        Opening(db);
         Do("click totem");
         Finish(db);
         Do("take 1", "hold right", "wait 0.5", "hold none", "take 1");

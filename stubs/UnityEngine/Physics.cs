@@ -57,7 +57,7 @@ namespace UnityEngine
         /// <summary>Adds force / mass times the frame time to the velocity.</summary>
         public void AddForce(Vector2 force)
         {
-            velocity = velocity + new Vector2(force.x, force.y) * (Time.deltaTime / mass);
+            velocity = velocity + force * (Time.deltaTime / mass);
         }
 
         /// <summary>Gravity, drag and a move by the velocity; the object's box comes to rest on top of a
