@@ -37,14 +37,14 @@ namespace UnityEngine
             List<MonoBehaviour> scripts = All<MonoBehaviour>();
             foreach (MonoBehaviour s in scripts)
             {
-                if (s.enabled && !s.started && objects.Contains(s.gameObject))
+                if (s.enabled && !s.started && Live(s))
                 {
                     s.started = true;
                     s.Send("Start");
                 }
             }
             foreach (MonoBehaviour s in scripts)
-                if (s.enabled && s.started && objects.Contains(s.gameObject)) s.Send("Update");
+                if (s.enabled && s.started && Live(s)) s.Send("Update");
             foreach (Coroutine c in coroutines.ToArray())
                 if (coroutines.Contains(c) && time + 1e-6 >= c.resumeAt) Resume(c);
             Input.buttonsDown.Clear();
@@ -67,6 +67,12 @@ namespace UnityEngine
             foreach (Component c in g.components.ToArray()) (c as MonoBehaviour)?.Send(message, args);
         }
 
+        /// <summary>Whether the component's object is in the scene.</summary>
+        internal static bool Live(Component c)
+        {
+            return objects.Contains(c.gameObject);
+        }
+
         /// <summary>The components of type T on live objects.</summary>
         public static List<T> All<T>() where T : Component
         {
@@ -80,7 +86,7 @@ namespace UnityEngine
         internal static void Resume(Coroutine c)
         {
             bool more = false;
-            if (!objects.Contains(c.owner.gameObject)) { coroutines.Remove(c); return; }
+            if (!Live(c.owner)) { coroutines.Remove(c); return; }
             try { more = c.routine.MoveNext(); }
             catch (Exception e) { Debug.Log(e); }
             if (!more) { coroutines.Remove(c); return; }

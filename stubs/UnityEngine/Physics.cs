@@ -21,7 +21,7 @@ namespace UnityEngine
         /// <summary>Both enabled and live, and overlapping; edges that meet count.</summary>
         public bool IsTouching(Collider2D other)
         {
-            if (!enabled || !other.enabled || !Engine.objects.Contains(gameObject) || !Engine.objects.Contains(other.gameObject)) return false;
+            if (!enabled || !other.enabled || !Engine.Live(this) || !Engine.Live(other)) return false;
             const float edge = 1e-4f;
             Vector2 d = other.Center() - Center();
             CircleCollider2D circle = this as CircleCollider2D ?? other as CircleCollider2D;
