@@ -1,6 +1,6 @@
 // The game's two scenes, built in code as the Unity editor's scene files would hold them: the
 // objects, their components, the Inspector references and the names and tags the scripts look up.
-// Garage, street and diner lie side by side along x, with the ground's top at y 0.
+// Garage, street and diner lie side by side along x on one ground, its top at y 0.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -40,9 +40,7 @@ public static class Scenes
         db.characterCollider = ayinMove.GetComponent<BoxCollider2D>();
         db.characterTransform = ayinMove.transform;
 
-        Box("garageGround", -32, -0.5f, 21, 1, false);
-        Box("streetGround", 3.75f, -0.5f, 50.5f, 1, false);
-        Box("dinerGround", 39.5f, -0.5f, 21, 1, false);
+        BoxCollider2D ground = Box("ground", 3.75f, -0.5f, 92.5f, 1, false);
         Make<Transform>("GarageSpawnPosition", -24, 0);
         db.garageStreetSwitch = Box("garageStreetSwitch", -21, 2, 1, 4, true);
         db.streetSpawnPosition = Make<Transform>("StreetSpawnPosition", -18, 0);
@@ -84,6 +82,7 @@ public static class Scenes
         foreach (charactermove move in new[] { ayinMove, jessicaMove })
         {
             move.linkedCamera = db.linkedCamera;
+            move.groundCollider = ground;
             move.manager = db;
             move.dManager = dragManager;
             move.backToAyin = back;

@@ -94,6 +94,7 @@ public class Possess : MonoBehaviour
         // Update glides it to the new character.
         streetCamera.transform.SetParent(GetComponent<Transform>());
         transition = true;
+        currentLerpTime = 0;
         GetComponent<Rigidbody2D>().gravityScale = 1;
         GetComponent<BoxCollider2D>().isTrigger = false;
         database.mDetective = GetComponent<charactermove>();

@@ -22,7 +22,8 @@ public class bgscroll : MonoBehaviour
     {
         mCharacterController = GetComponent<CharacterController>();
         mSpRendererer = GetComponent<SpriteRenderer>();
-        // Found once here, so this holds whichever object was named "detective" at startup.
+        // Found again each frame in Update, as possession hands the name "detective" to another
+        // character.
         mDetective = GameObject.Find("detective");
         db = GameObject.Find("GameManager").GetComponent<Database>();
     }
@@ -33,6 +34,7 @@ public class bgscroll : MonoBehaviour
 
         // HORIZONTAL MOVEMENT
         float x = Input.GetAxis("Horizontal");
+        mDetective = GameObject.Find("detective");
         if (x != 0 && !mDetective.GetComponent<BoxCollider2D>().IsTouching(border1) && !isLocked && !dManager.hasTotem && !db.textIsShown)
         {
             // The negative sign moves the background against the input, so the scene scrolls

@@ -56,6 +56,12 @@ public class charactermove : MonoBehaviour
         Debug.Log(controlsEnabled);
         Debug.Log(dManager.hasTotem);
 
+        // Touching groundCollider ends a jump, so Jump pushes again once the character has landed.
+        if (mCollider.IsTouching(groundCollider) && isJumping)
+        {
+            isJumping = false;
+        }
+
         // No movement while a conversation runs or while dManager.hasTotem is set.
         if ( move_x != 0 && controlsEnabled && !dManager.hasTotem )
         {

@@ -22,16 +22,16 @@ public class Walking : Play
     }
 
     [Fact]
-    public void JumpPushesUpOnce()
+    public void JumpPushesUpOnceUntilTheCharacterLandsAgain()
     {
         Database db = AfterOpening();
         Transform ayin = db.mDetective.transform;
-        Do("press jump", "wait 0.2");
-        Assert.True(ayin.position.y > 1.5f);
+        Do("press jump", "press jump", "wait 0.2");
+        Assert.InRange(ayin.position.y, 1.5f, 2);
         Do("wait 2");
         Assert.Equal(1, ayin.position.y, 3);
         Do("press jump", "wait 0.2");
-        Assert.Equal(1, ayin.position.y, 3);
+        Assert.True(ayin.position.y > 1.5f);
     }
 
     [Fact]
@@ -93,6 +93,17 @@ public class Walking : Play
         Walk(db, "right", () => db.activeCamera == db.linkedCamera);
         columns = X("garageColumns");
         Walk(db, "right", () => ayin.position.x > -15);
+        Assert.Equal(columns, X("garageColumns"));
+    }
+
+    [Fact]
+    public void LayersStopAtTheBorderOfThePossessedCharacter()
+    {
+        Database db = Possessed();
+        BoxCollider2D jessica = GameObject.Find("detective").GetComponent<BoxCollider2D>(), border = Find<BoxCollider2D>("garageBorder");
+        Walk(db, "left", () => jessica.IsTouching(border));
+        float columns = X("garageColumns");
+        Do("hold left", "wait 0.1", "hold none");
         Assert.Equal(columns, X("garageColumns"));
     }
 
