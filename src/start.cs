@@ -40,9 +40,9 @@ public class start : MonoBehaviour
 
         animator.SetTrigger("obscure");
 
-        // The 3 s wait matches lerpTime, so the music is silent before the disclaimer shows; the
+        // Waiting lerpTime (3 s) lets the music fall silent before the disclaimer shows; the
         // scene loads 8 s after start.
-        yield return new WaitForSeconds(3);
+        yield return new WaitForSeconds(lerpTime);
         t1.SetTrigger("disclaimer");
         t2.SetTrigger("disclaimer");
         headphones.SetTrigger("disclaimer");
@@ -52,6 +52,6 @@ public class start : MonoBehaviour
     }
 
     public void StartGame2(){
-        Coroutine co = StartCoroutine(StartGame());
+        StartCoroutine(StartGame());
     }
 }
