@@ -35,8 +35,7 @@ public class Possess : MonoBehaviour
             float perc = currentLerpTime / lerpTime;
             // Lerping from the current position with a growing fraction eases the glide. After
             // lerpTime (1 s) perc is 1 and the camera lands exactly on local x 0, z -10.
-            Vector3 newStreetCameraTransform = Vector3.Lerp(streetCamera.transform.localPosition, new Vector3(0, streetCamera.transform.localPosition.y, -10), perc);
-            streetCamera.transform.localPosition = newStreetCameraTransform;
+            streetCamera.transform.localPosition = Vector3.Lerp(streetCamera.transform.localPosition, new Vector3(0, streetCamera.transform.localPosition.y, -10), perc);
 
             if ((streetCamera.transform.localPosition - new Vector3(0, streetCamera.transform.localPosition.y, -10)).magnitude <= 0.05f) //offset
             {
