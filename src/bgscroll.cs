@@ -11,7 +11,6 @@ public class bgscroll : MonoBehaviour
     private CharacterController mCharacterController;
     public BoxCollider2D border1;
     public BoxCollider2D border2;
-    private GameObject mDetective;
     private bool isLocked = false;
 
     public drag dManager;
@@ -22,9 +21,6 @@ public class bgscroll : MonoBehaviour
     {
         mCharacterController = GetComponent<CharacterController>();
         mSpRendererer = GetComponent<SpriteRenderer>();
-        // Found again each frame in Update, as possession hands the name "detective" to another
-        // character.
-        mDetective = GameObject.Find("detective");
         db = GameObject.Find("GameManager").GetComponent<Database>();
     }
 
@@ -34,8 +30,9 @@ public class bgscroll : MonoBehaviour
 
         // HORIZONTAL MOVEMENT
         float x = Input.GetAxis("Horizontal");
-        mDetective = GameObject.Find("detective");
-        if (x != 0 && !mDetective.GetComponent<BoxCollider2D>().IsTouching(border1) && !isLocked && !dManager.hasTotem && !db.textIsShown)
+        // Possession keeps db.characterCollider on the controlled character, so the border check
+        // follows it.
+        if (x != 0 && !db.characterCollider.IsTouching(border1) && !isLocked && !dManager.hasTotem && !db.textIsShown)
         {
             // The negative sign moves the background against the input, so the scene scrolls
             // opposite to the walking direction.
